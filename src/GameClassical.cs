@@ -171,14 +171,14 @@ public class GameClassical : MonoBehaviour
         {
             for (int j = 0; j < rowPiece; j++)
             {
-                // Cells already cleared in the save are -1 in Matrix. Their pieces are destroyed,
-                // so PokemonPiece keeps references to destroyed objects at those cells.
+                // Cells already cleared in the save are -1 in Matrix. Their pieces go back to the
+                // pool, as eaten pieces do.
                 if (Matrix[i + 1, j + 1] != -1)
                 {
                     PokemonPiece[i, j].SetImage(Matrix[i + 1, j + 1], scaleHeight);
                 }
                 else
-                    Destroy(PokemonPiece[i, j].gameObject);
+                    PokemonPiece[i, j].Destroy();
             }
         }
     }
@@ -558,12 +558,10 @@ public class GameClassical : MonoBehaviour
             {
                 if (X2 + i <= colPiece + 1)
                 {
-                    // This tests the neighbour X2 + 1 on every step, not X2 + i. The returned
-                    // corner point is likewise always that adjacent cell.
-                    if (cacularMatrix[X2 + 1, Y2] > 0)
+                    if (cacularMatrix[X2 + i, Y2] > 0)
                     {
                         lstLinePoint.Add(new Point(X1 - 1, Y1 - 1));
-                        lstLinePoint.Add(new Point(X2, Y2 - 1));
+                        lstLinePoint.Add(new Point(X2 + i - 1, Y2 - 1));
                         lstLinePoint.Add(new Point(X2 - 1, Y2 - 1));
                         return true;
                     }
@@ -612,12 +610,10 @@ public class GameClassical : MonoBehaviour
             {
                 if (Y2 + i <= rowPiece + 1)
                 {
-                    // As in the rightward branch, this tests only the adjacent cell Y2 + 1, and
-                    // the returned corner is that cell.
-                    if (cacularMatrix[X2, Y2 + 1] > 0)
+                    if (cacularMatrix[X2, Y2 + i] > 0)
                     {
                         lstLinePoint.Add(new Point(X1 - 1, Y1 - 1));
-                        lstLinePoint.Add(new Point(X2 - 1, Y2));
+                        lstLinePoint.Add(new Point(X2 - 1, Y2 + i - 1));
                         lstLinePoint.Add(new Point(X2 - 1, Y2 - 1));
                         return true;
                     }

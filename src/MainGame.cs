@@ -73,12 +73,15 @@ public class MainGame : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Starts over from level 1; the panel is hidden at once, without the slide-out tween.
+	/// Starts over from level 1; the panel is hidden at once, without the slide-out tween, and the
+	/// board that the pause faded out is shown again.
 	/// </summary>
 	public void btnMenuReset_Click()
 	{
 		Singleton<AdsManager>.Instance.DeleteBanner();
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
+		mainBoard.gameObject.SetActive(true);
+		mainBoard.alpha = 1;
 		GameClassical.Instance.level = 1;
 		GameClassical.Instance.InitNewGame(false);
 
@@ -178,4 +181,11 @@ public class MainGame : MonoBehaviour {
 		finishWindows.SetActive(true);
 		ShowPanel(panelFinish);
 	}
+}
+
+public enum MainGameState
+{
+	PLAYING,
+	PAUSE,
+	FINISH
 }

@@ -15,7 +15,7 @@ public class Test : MonoBehaviour
 
     public Text     txtMessage;
 
-    string CheckAdsURL = "https://config.example/GameConfig.txt";
+    public string CheckAdsURL = "https://config.example/GameConfig.txt";
 
 #endregion Private Variable
 

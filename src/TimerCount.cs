@@ -36,7 +36,14 @@ public class TimerCount : MonoBehaviour {
 			}
 			if (currentTime <= 0 && MainGame.Instance.mainGameState == MainGameState.PLAYING)
 			{
-				GameClassical.Instance.TimeIsOut();
+				if (GameClassical.Instance != null)
+				{
+					GameClassical.Instance.TimeIsOut();
+				}
+				else if (GameBoard.Instance != null)
+				{
+					GameBoard.Instance.TimeIsOut();
+				}
 			}
 			yield return new WaitForSeconds(updateTime);
 		}
