@@ -46,7 +46,10 @@ namespace UnityEngine
             get { return objects; }
         }
 
-        /// <summary>Run once a frame after the coroutines, and on Reset (the tween stand-in).</summary>
+        /// <summary>
+        /// For stand-ins with state of their own: FrameEnd runs each frame after the coroutines,
+        /// Resetting on Reset.
+        /// </summary>
         internal static event Action FrameEnd;
         internal static event Action Resetting;
 

@@ -204,11 +204,6 @@ namespace UnityEngine
             get { CheckAlive(); return ownTransform; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public bool activeSelf { get; internal set; }
 
         public bool activeInHierarchy
@@ -305,11 +300,6 @@ namespace UnityEngine
         {
             get { return owner.name; }
             set { owner.name = value; }
-        }
-
-        public string tag
-        {
-            get { return owner.tag; }
         }
 
         public T GetComponent<T>()
