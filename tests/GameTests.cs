@@ -135,7 +135,7 @@ public class GameTests : Play
         Assert.Equal("2", Label("txtSearchCount"));
         Assert.Equal("1", Label("txtResetCount"));
         Assert.InRange(TimerCount.Instance.currentTime, time - 1, time);
-        Assert.Equal(126, Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<Piece>() != null));
+        Assert.Equal(126, ActivePieces());
     }
 
     [Fact]

@@ -66,6 +66,11 @@ public abstract class Play : IDisposable
         return matrix.Cast<int>().Count(kind => kind != -1);
     }
 
+    protected static int ActivePieces()
+    {
+        return Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<Piece>() != null);
+    }
+
     /// <summary>The first pair of one kind that the board's own path rule joins.</summary>
     protected static int[] FindPair(int[,] matrix, Func<int, int, int, int, bool> joins)
     {

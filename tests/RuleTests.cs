@@ -137,7 +137,7 @@ public class RuleTests : Play
         Match(FindPair());
         Assert.Equal("40", Label("lbMoney"));
         Run("click MainGame.btnMenuPause_Click", "wait 0.5", "click MainGame.btnMenuReset_Click", "wait 0.1");
-        Assert.Equal(128, Engine.Objects.Count(go => go.activeInHierarchy && go.GetComponent<Piece>() != null));
+        Assert.Equal(128, ActivePieces());
         NoExceptionLogged();
     }
 }
