@@ -1,12 +1,13 @@
 using System;
 using System.Globalization;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
 
 /// <summary>
 /// What a player does, one command a line, each followed by a frame:
-/// click Type.Method, piece X Y, type Name text, key Escape, wait S, show.
+/// click Type.Method [Name], piece X Y, type Name text, key Escape, wait S, show.
 /// </summary>
 public static class Commands
 {
@@ -21,7 +22,7 @@ public static class Commands
             switch (words[0])
             {
                 case "click":
-                    output = Click(words[1]);
+                    output = Click(words[1], words.Length > 2 ? words[2].Trim() : null);
                     break;
                 case "piece":
                     output = Tap(int.Parse(words[1]), int.Parse(words[2]));
@@ -47,21 +48,25 @@ public static class Commands
         }
         catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
         {
-            return "Usage: click Type.Method | piece X Y | type Name text | key Escape | wait S | show\n";
+            return "Usage: click Type.Method [Name] | piece X Y | type Name text | key Escape | wait S | show\n";
         }
         Engine.RunFrame();
         return output;
     }
 
-    /// <summary>Calls the method on the first active component of the type, as its button would.</summary>
-    private static string Click(string target)
+    /// <summary>
+    /// Calls the method on the first active component of the type, or on the one that the named
+    /// object holds, as its button would.
+    /// </summary>
+    private static string Click(string target, string name)
     {
         int dot = target.LastIndexOf('.');
         System.Type type = typeof(MainGame).Assembly.GetType(target.Substring(0, Math.Max(dot, 0)));
         MethodInfo method = type == null ? null : type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance);
         if (method == null)
             return "No button " + target + "\n";
-        Component component = (Component)UnityEngine.Object.FindObjectOfType(type);
+        Component component = name == null ? (Component)UnityEngine.Object.FindObjectOfType(type)
+            : Engine.Objects.Where(go => go.name == name && go.activeInHierarchy).Select(go => go.GetComponent(type)).FirstOrDefault(c => c != null);
         if (component == null)
             return "No active " + type.Name + "\n";
         object[] args = method.GetParameters().Length == 1 ? new object[] { component.gameObject } : null;

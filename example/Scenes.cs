@@ -100,7 +100,7 @@ public static class Scenes
         board.finishConfirm = Make("FinishConfirm", null, false);
         Label("Message", board.finishConfirm.transform, "Time is up. Your name:");
         board.lbName = Label("lbName", board.finishConfirm.transform);
-        Buttons(board.finishConfirm.transform, "GameBoard.SaveHighScore", "MainGame.btnFinishNo_Click");
+        Buttons(board.finishConfirm.transform, "MainGame.btnFinishYes_Click", "MainGame.btnFinishNo_Click");
 
         Transform prefabs = Make("Prefabs", null, false).transform;
         board.piece = PiecePrefab(prefabs);

@@ -82,8 +82,16 @@ public class MainGame : MonoBehaviour {
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 		mainBoard.gameObject.SetActive(true);
 		mainBoard.alpha = 1;
-		GameClassical.Instance.level = 1;
-		GameClassical.Instance.InitNewGame(false);
+		if (GameClassical.Instance != null)
+		{
+			GameClassical.Instance.level = 1;
+			GameClassical.Instance.InitNewGame(false);
+		}
+		else
+		{
+			GameBoard.Instance.level = 1;
+			GameBoard.Instance.InitNewGame();
+		}
 
 		if (pauseWindows != null)
 		{
@@ -126,7 +134,7 @@ public class MainGame : MonoBehaviour {
 	{
 		Singleton<AdsManager>.Instance.DeleteBanner();
 		Screen.sleepTimeout = SleepTimeout.NeverSleep;
-		UserData userData = GameClassical.Instance.GetData();
+		UserData userData = GameClassical.Instance != null ? GameClassical.Instance.GetData() : GameBoard.Instance.GetData();
 		SaveData.Save(userData);
 		Singleton<AdsManager>.Instance.ShowInterstitial();
 		Application.LoadLevel(0);
@@ -134,7 +142,10 @@ public class MainGame : MonoBehaviour {
 
 	public void btnFinishYes_Click()
 	{
-		GameClassical.Instance.SaveHighScore();
+		if (GameClassical.Instance != null)
+			GameClassical.Instance.SaveHighScore();
+		else
+			GameBoard.Instance.SaveHighScore();
 		Application.LoadLevel(0);
 	}
 

@@ -55,10 +55,10 @@ public class AdTestTests : Play
     public void LevelButtonStartsTheHardGameAtItsLevel()
     {
         Open("");
-        Assert.Equal("5", Label("Label"));
-        Run("click TestLevel.Btn_Clicked");
+        Assert.Equal("20", Find("Level20").transform.GetChild(0).GetComponent<UILabel>().text);
+        Run("click TestLevel.Btn_Clicked Level20");
         Assert.Equal(Mode.Hard, GameMode.Mode);
-        Assert.Equal("Level: 5", Label("lbLevel"));
+        Assert.Equal("Level: 20", Label("lbLevel"));
     }
 
     [Fact]

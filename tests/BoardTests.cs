@@ -16,7 +16,7 @@ public class BoardTests : Play
     }
 
     [Fact]
-    public void EasyBoardScoresOneAMatchGrowsByLevelAndContinuesInItsMode()
+    public void EasyBoardScoresOneAMatchGrowsByLevelContinuesAfterExitAndRestarts()
     {
         Assert.Equal(new[] { 6, 6 }, new[] { Board.Matrix.GetLength(0), Board.Matrix.GetLength(1) });
         Assert.All(Board.Matrix.Cast<int>().Where(k => k != -1).GroupBy(k => k), kind => Assert.Equal(2, kind.Count()));
@@ -27,25 +27,40 @@ public class BoardTests : Play
             Match(FindPair(Board.Matrix, Board.min_way));
         Assert.Equal("Level: 2", Label("lbLevel"));
         Assert.Equal(new[] { 6, 7 }, new[] { Board.Matrix.GetLength(0), Board.Matrix.GetLength(1) });
+        Match(FindPair(Board.Matrix, Board.min_way));
         int[,] saved = (int[,])Board.Matrix.Clone();
 
+        Run("click MainGame.btnMenuPause_Click", "wait 1", "click MainGame.btnMenuExit_Click");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<MenuScript>());
         Launch("GameBoard");
         Run("click MenuScript.btnContinue_Click");
         Assert.Equal(Mode.Easy, GameMode.Mode);
         Assert.Equal("Level: 2", Label("lbLevel"));
-        Assert.Equal("8", Label("lbMoney"));
+        Assert.Equal("9", Label("lbMoney"));
         Assert.Equal(saved.Cast<int>(), Board.Matrix.Cast<int>());
         Assert.InRange(Board.cdFind.currentTime, 20, 29.5f);
+
+        Run("click MainGame.btnMenuPause_Click", "wait 1", "click MainGame.btnMenuReset_Click");
+        Assert.Equal("Level: 1", Label("lbLevel"));
+        Assert.Equal("0", Label("lbMoney"));
+        Assert.Equal(16, Pieces(Board.Matrix));
+        Assert.Equal(16, ActivePieces());
         NoExceptionLogged();
     }
 
     [Fact]
-    public void TimeOutShowsTheFinishConfirmAndABanner()
+    public void TimeOutShowsTheFinishConfirmAndYesKeepsTheScoreInTheModesTable()
     {
+        Match(FindPair(Board.Matrix, Board.min_way));
         Run("wait 300");
         Assert.Equal(MainGameState.FINISH, MainGame.Instance.mainGameState);
         Assert.True(Find("FinishConfirm").activeSelf);
         Assert.True(Logged("AdMob: banner shown"));
+        Run("type lbName Ann", "click MainGame.btnFinishYes_Click");
+        Assert.NotNull(UnityEngine.Object.FindObjectOfType<MenuScript>());
+        SaveData.LoadHighScore();
+        Assert.Equal(("Ann", 1), (HighScore.lstHighScoreEasy[0].Name, HighScore.lstHighScoreEasy[0].Score));
+        Assert.False(SaveData.HasSave());
         NoExceptionLogged();
     }
 }
