@@ -65,8 +65,8 @@ public static class Commands
         MethodInfo method = type == null ? null : type.GetMethod(target.Substring(dot + 1), BindingFlags.Public | BindingFlags.Instance);
         if (method == null)
             return "No button " + target + "\n";
-        Component component = name == null ? (Component)UnityEngine.Object.FindObjectOfType(type)
-            : Engine.Objects.Where(go => go.name == name && go.activeInHierarchy).Select(go => go.GetComponent(type)).FirstOrDefault(c => c != null);
+        Component component = Engine.Objects.Where(go => go.activeInHierarchy && (name == null || go.name == name))
+            .Select(go => go.GetComponent(type)).FirstOrDefault(c => c != null);
         if (component == null)
             return "No active " + type.Name + "\n";
         object[] args = method.GetParameters().Length == 1 ? new object[] { component.gameObject } : null;
