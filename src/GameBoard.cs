@@ -59,8 +59,8 @@ public class GameBoard : MonoBehaviour {
 	
 	void Awake () {
 		Instance = this;
-		// Grid size limits per difficulty. Continue keeps the default limits, and ContinueGame
-		// then sets the size from the save.
+		// Grid size limits per difficulty. Continue keeps the default limits until ContinueGame
+		// reads the saved mode and sets them again.
 		switch (GameMode.Mode) {
 		case Mode.Easy:
 			maxRowPiece = 5;
@@ -132,6 +132,8 @@ public class GameBoard : MonoBehaviour {
 		} else {
 			GameMode.Mode = Mode.Hard;
 		}
+		// The next level's grid is capped by the saved mode's limits.
+		Awake();
         // Pieces from an earlier board are removed before the saved board is rebuilt.
         foreach (Transform t in this.transform)
         {
@@ -455,8 +457,8 @@ public class GameBoard : MonoBehaviour {
         Trai = Phai = Len = Xuong = true;
         // First phase: cast four rays from the first tile through empty cells and stop each one at
         // the edge or at the first occupied cell. Meeting the second tile on a ray is a straight
-        // link with no turn.
-        for (int i = 1; i < colPiece + 1; i++)
+        // link with no turn. A ray spans at most the longer side, border cell included.
+        for (int i = 1; i < Mathf.Max(colPiece, rowPiece) + 1; i++)
         {
             if (Trai == true)
             {
@@ -561,7 +563,7 @@ public class GameBoard : MonoBehaviour {
         // means a path with one turn, and that shared cell is the corner.
         bool Trai1, Phai1, Len1, Xuong1;
         Trai1 = Phai1 = Len1 = Xuong1 = true;
-        for (int i = 1; i < colPiece + 1; i++)
+        for (int i = 1; i < Mathf.Max(colPiece, rowPiece) + 1; i++)
         {
             if (Trai1 == true)
             {
@@ -794,7 +796,8 @@ public class GameBoard : MonoBehaviour {
             {
                 Piece sender = PokemonPiece[lstPoint[i].X - 1, lstPoint[i].Y - 1];
                 Piece click = PokemonPiece[lstPoint[j].X - 1, lstPoint[j].Y - 1];
-                if (sender.Id == click.Id)
+                // Kinds are read from Matrix: while a board is dealt, the pieces have no image yet.
+                if (Matrix[lstPoint[i].X, lstPoint[i].Y] == Matrix[lstPoint[j].X, lstPoint[j].Y])
                 {
                     if (min_way(sender.X, sender.Y, click.X, click.Y))
                     {

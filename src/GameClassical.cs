@@ -1157,7 +1157,9 @@ public class GameClassical : MonoBehaviour
                 // lay gia tri quan
                 Piece start = PokemonPiece[lst[i].X - 1, lst[i].Y - 1];
                 Piece end = PokemonPiece[lst[j].X - 1, lst[j].Y - 1];
-                if (start.Id == end.Id) if (min_way(start.X, start.Y, end.X, end.Y))
+                // Kinds are read from Matrix: while a board is dealt, the pieces still carry
+                // the ids of an earlier board, or none.
+                if (Matrix[lst[i].X, lst[i].Y] == Matrix[lst[j].X, lst[j].Y]) if (min_way(start.X, start.Y, end.X, end.Y))
                         return true;
             }
         }

@@ -160,7 +160,7 @@ public class MainGame : MonoBehaviour {
 
 	/// <summary>
 	/// Slides the panel left and fades it out while fading the board back in; the pause window is
-	/// turned off only after the fade ends.
+	/// turned off only after the fade ends, unless the game was paused again meanwhile.
 	/// </summary>
 	void HidePanel(UIWidget panel)
 	{
@@ -168,14 +168,15 @@ public class MainGame : MonoBehaviour {
 		panel.transform.DOLocalMoveX(-1000, 0.3f).SetEase(Ease.InBack);
 		DOTween.To(() => panel.alpha, x => panel.alpha = x, 0, 0.3f).OnComplete(() =>
 		                                                           {
-			pauseWindows.SetActive(false);
+			if (mainGameState == MainGameState.PLAYING)
+				pauseWindows.SetActive(false);
 		});
 		DOTween.To(() => mainBoard.alpha, x => mainBoard.alpha = x, 1, 0.3f);
 	}
 
 	/// <summary>
 	/// The board is turned off after it fades out, so its pieces cannot take clicks behind the
-	/// panel.
+	/// panel; a resume before the fade ends keeps it on.
 	/// </summary>
 	void ShowPanel(UIWidget panel)
 	{
@@ -183,7 +184,8 @@ public class MainGame : MonoBehaviour {
 		DOTween.To(() => panel.alpha, x => panel.alpha = x, 1, 0.3f);
 		DOTween.To(() => mainBoard.alpha, x => mainBoard.alpha = x, 0, 0.3f).OnComplete(() =>
 		                                                                             {
-			mainBoard.gameObject.SetActive(false);
+			if (mainGameState != MainGameState.PLAYING)
+				mainBoard.gameObject.SetActive(false);
 		});
 	}
 

@@ -31,6 +31,12 @@ public class Test : MonoBehaviour
         StartCoroutine(CheckAds());
     }
 
+    // The callback writes to txtMessage, so it goes with this screen.
+    void OnDestroy()
+    {
+        Application.RegisterLogCallback(null);
+    }
+
     /// <summary>
     /// The first line starting with the package name picks the network: ending in ":a" gives AdMob,
     /// anything else StartApp. If no line matches, no ad network is initialised.

@@ -39,6 +39,10 @@ public class BoardTests : Play
         Assert.Equal("9", Label("lbMoney"));
         Assert.Equal(saved.Cast<int>(), Board.Matrix.Cast<int>());
         Assert.InRange(Board.cdFind.currentTime, 20, 29.5f);
+        for (int n = 0; n < 9; n++)
+            Match(FindPair(Board.Matrix, Board.min_way));
+        Assert.Equal("Level: 3", Label("lbLevel"));
+        Assert.Equal(new[] { 8, 7 }, new[] { Board.Matrix.GetLength(0), Board.Matrix.GetLength(1) });
 
         Run("click MainGame.btnMenuPause_Click", "wait 1", "click MainGame.btnMenuReset_Click");
         Assert.Equal("Level: 1", Label("lbLevel"));
@@ -46,6 +50,19 @@ public class BoardTests : Play
         Assert.Equal(16, Pieces(Board.Matrix));
         Assert.Equal(16, ActivePieces());
         NoExceptionLogged();
+    }
+
+    [Fact]
+    public void RaysReachTheFarBorderOfABoardWithMoreRowsThanColumns()
+    {
+        for (int n = 0; n < 8; n++)
+            Match(FindPair(Board.Matrix, Board.min_way));
+        // Level 2 has 4 columns and 5 rows: (0,0) and (2,4) join only around the border below.
+        for (int x = 0; x < 6; x++)
+            for (int y = 0; y < 7; y++)
+                Board.Matrix[x, y] = x > 1 && x < 5 && y > 0 && y < 6 ? 30 : -1;
+        Board.Matrix[1, 1] = Board.Matrix[3, 5] = 7;
+        Assert.True(Board.min_way(0, 0, 2, 4));
     }
 
     [Fact]

@@ -105,6 +105,11 @@ public class GameTests : Play
         Assert.Equal(MainGameState.PLAYING, MainGame.Instance.mainGameState);
         Assert.False(Find("PauseWindows").activeSelf);
         Assert.Equal(1f, MainGame.Instance.mainBoard.alpha);
+        Run("key Escape", "key Escape", "wait 0.5");
+        Assert.True(Find("MainBoard").activeSelf);
+        Run("key Escape", "key Escape", "key Escape", "wait 0.5");
+        Assert.True(Find("PauseWindows").activeSelf);
+        Run("key Escape", "wait 0.5");
 
         Match(FindPair());
         Run("click MainGame.btnMenuPause_Click", "wait 0.5", "click MainGame.btnMenuReset_Click");

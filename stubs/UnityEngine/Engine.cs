@@ -2,7 +2,7 @@
 // and has no Unity counterpart: a host registers scene builders, loads the first scene, runs
 // frames and presses keys. Awake runs when an object is first active, Start before its first
 // Update, then Update, coroutines and tweens each frame; destroys and scene loads happen at the
-// end of the frame.
+// end of the frame, and a destroyed object's awoken behaviours get OnDestroy.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -310,6 +310,9 @@ namespace UnityEngine
                 go.transform.parentTransform.children.Remove(go.transform);
             foreach (Component c in go.components)
             {
+                MonoBehaviour b = c as MonoBehaviour;
+                if (b != null && b.awoken)
+                    Call(b, "OnDestroy");
                 c.destroyed = true;
                 behaviours.Remove(c as MonoBehaviour);
             }
