@@ -744,7 +744,7 @@ public class GameBoard : MonoBehaviour {
                 lastClick = sender;
                 lastClick.SetSelected(true);
             }
-            else if (this.min_way((int)lastClick.X, (int)lastClick.Y, (int)sender.X, (int)sender.Y))
+            else if (this.min_way(lastClick.X, lastClick.Y, sender.X, sender.Y))
             {
                 //Nếu nối được.
                 DrawEatLine();
@@ -754,7 +754,7 @@ public class GameBoard : MonoBehaviour {
                 // The pair is cleared in Matrix before checkFinish so the removed tiles count as
                 // empty. The objects are destroyed only after lineTime so the line is shown over
                 // them.
-                HavePoint((int)lastClick.X, (int)lastClick.Y, (int)sender.X, (int)sender.Y);
+                HavePoint(lastClick.X, lastClick.Y, sender.X, sender.Y);
                 Destroy(lastClick.gameObject, lineTime);
                 Destroy(sender.gameObject, lineTime);
                 lastClick = null;

@@ -771,9 +771,9 @@ public class GameClassical : MonoBehaviour
         DrawEatLine();
         // The scale tweens and the line drawing run while this waits lineTime. The matrix is only
         // cleared after the wait, so the board keeps both tiles until then.
-        lastClick.transform.DOScale(new Vector3(0, 0, 0), lineTime);
+        lastClick.transform.DOScale(Vector3.zero, lineTime);
         // Thu nhỏ kích thước cube 
-        sender.transform.DOScale(new Vector3(0, 0, 0), lineTime);
+        sender.transform.DOScale(Vector3.zero, lineTime);
         yield return new WaitForSeconds(lineTime);
 
         // update điểm
@@ -1298,8 +1298,7 @@ public class GameClassical : MonoBehaviour
         savedData.Col = colPiece;
         savedData.Level = level;
         savedData.Coint = currentMoney;
-        int time = (int)TimerCount.Instance.currentTime;
-        savedData.Time = time;
+        savedData.Time = (int)TimerCount.Instance.currentTime;
         savedData.SetPokemonPiece(PokemonPiece);
         savedData.SetMatrix(Matrix);
         savedData.SearchTime = currentSearch;
