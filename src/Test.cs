@@ -45,11 +45,11 @@ public class Test : MonoBehaviour
     {
         WWW www = new WWW(CheckAdsURL);
         yield return www;
-        var adsType = www.text;
+        var config = www.text;
 
         // Lines are split on '\n' only, so any '\r' stays in the line, and ":a" must be its last
         // characters.
-        var splits = adsType.Split('\n');
+        var splits = config.Split('\n');
         for(int i = 0; i < splits.Length; ++i)
         {
             if(splits[i] != null)
