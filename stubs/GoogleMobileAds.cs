@@ -1,6 +1,6 @@
 // Stand-in for the Google Mobile Ads SDK (GoogleMobileAds.Api), beside the project's own
-// AdFailedToLoadEventArgs: only the members that AdsManager calls. Loads never fail here. No network: an ad loads when
-// asked, showing one logs it, and a rewarded video pays its reward when shown.
+// AdFailedToLoadEventArgs: only the members that AdsManager calls. No network: an ad loads when
+// asked (a load never fails), showing one logs it, and a rewarded video pays its reward when shown.
 using System;
 using UnityEngine;
 
